@@ -86,7 +86,7 @@ namespace Mayhem {
       playerCreaturesList = formSetup.PlayerCreaturesList;
       // A null player list makes the application exit.
       if (playerCreaturesList == null) {
-        Application.Exit();
+        Environment.Exit(0);
       }
 
       useSound = formSetup.UseSound;
@@ -360,8 +360,8 @@ namespace Mayhem {
           if (cr.Status == "in") {
             // The rightmost kept column is the visible column count plus one. Example: XOffset
             // 10.3, 960 px width, 40 px squares gives (int)(10.3 + 24 + 1) = 35.
-            int XRight = (int)(DisplayParameters.XOffset + (pictureBox1.Width / DisplayParameters.SquareSize) + 1);
-            if (cr.X < (int)DisplayParameters.XOffset | cr.X > XRight) {
+            int XRightCreature = (int)(DisplayParameters.XOffset + (pictureBox1.Width / DisplayParameters.SquareSize) + 1);
+            if (cr.X < (int)DisplayParameters.XOffset | cr.X > XRightCreature) {
               cr.Status = "out";
             }
           }
