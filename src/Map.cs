@@ -120,8 +120,8 @@ namespace Mayhem
                 // y0 = y1a + (y2a - y1a) * (x0 - x1a) / (x2a - x1a),
                 // rounded half-up.
 
-                int y0 = (int)((y1a + ((float)((y2a - y1a) * (x0 - x1a)) /
-                    (x2a - x1a)) + 0.5F + numbase) - numbase);
+                int y0 = (int)(y1a + ((float)((y2a - y1a) * (x0 - x1a)) /
+                    (x2a - x1a)) + 0.5F + numbase) - numbase;
 
 
                 // Add (x0, y0) to line
