@@ -77,7 +77,7 @@ namespace Mayhem {
       comboBoxDifficulty.SelectedItem = o[7];
 
       for (int i = 0; i < 3; i++) {
-        playsBoxes[i].Checked = i + 1 < lines.Length && lines[i + 1] != "";
+        playsBoxes[i].Checked = lines[i + 1] != "";
         if (playsBoxes[i].Checked) {
           Creature cr = new Creature(lines[i + 1]);
           shapeBoxes[i].Value = cr.ShapeNumber;
