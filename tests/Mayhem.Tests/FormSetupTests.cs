@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using Path = System.IO.Path;
@@ -46,6 +47,15 @@ public class FormSetupTests {
 
     using (FormSetup form = Run(dir, "buttonQuit", f => { })) {
       Assert.Null(form.PlayerCreaturesList);
+    }
+
+    // Closing the dialog that the program opens ends the program cleanly.
+    ProcessStartInfo start = new ProcessStartInfo("mono", "Mayhem.exe") { UseShellExecute = false };
+    start.EnvironmentVariables["HOME"] = dir;
+    using (Process program = Process.Start(start)) {
+      Process.Start("xdotool", "search --sync --name \"Mayhem v1.2 Setup\" windowfocus key Escape").WaitForExit(30000);
+      Assert.True(program.WaitForExit(30000));
+      Assert.Equal(0, program.ExitCode);
     }
     Directory.Delete(dir, true);
   }
