@@ -202,15 +202,13 @@ namespace Mayhem {
                                 if (playerNumber == 0) {
                                     dd3 = -dd3;
                                 }
-                                // This overwrites the sign set just above, so the pupil offset
-                                // always uses u + 0.3 regardless of player.
-                                dd3 = u + 0.3f;
+                                dd3 = dd3 + 0.3f;
                                 g.FillEllipse(b, xx - r1, yy - r1, 2f * r1, 2f * r1);
                                 // Stunned creatures show plain white eyes with no iris or pupil.
                                 if (stunCountdown == 0) {
                                     g.FillEllipse(b2, xx - r2, yy - r2, 2f * r2, 2f * r2);
-                                    // Pupil shifts toward the movement direction, scaled to 0.04
-                                    // of a square.
+                                    // Pupil shifts along the movement direction, mirrored for
+                                    // player 0, scaled to 0.04 of a square.
                                     g.FillEllipse(b3, xx - r3 + (dd2 * dd3), yy - r3 + (dd2 * v), 2f * r3, 2f * r3);
                                 }
                                 xx += 2f * dd;
@@ -445,10 +443,9 @@ namespace Mayhem {
                     projectiles.Add(new Projectile("bomb", x + r * u, y + r * v, speed * u, speed * v, carriedThing));
                     // The bomb leaves the creature's hands as part of the projectile.
                     carriedThing = null;
-                } else if (carriedThing.Type == "medkit") {
+                } else if (carriedThing.Type == "medkit" & carriedThing.ReadyToFire()) {
                     carriedThing.UseAmmo();
                     float speed = GameParameters.HeartSpeed;
-                    // The medkit is not checked for readiness and fires a new heart every call.
                     Thing t = new Thing("heart", x, y);
                     projectiles.Add(new Projectile("heart", x + r * u, y + r * v, speed * u, speed * v, t));
                 } else if (carriedThing.Type == "blunderbuss" & carriedThing.ReadyToFire()) {

@@ -164,7 +164,12 @@ namespace Mayhem
             squareSize = sq;
             // Font sizes here are in points, not pixels, so text scales with the square but its
             // pixel height also depends on the display DPI. With sq = 40 this gives a 20-point
-            // font.
+            // font. The fonts made for the previous size are released first.
+            fontPlayerNumber?.Dispose();
+            fontBarrierNumber?.Dispose();
+            fontScore?.Dispose();
+            fontTinyLives?.Dispose();
+            fontCreatureNumber?.Dispose();
             fontPlayerNumber = new System.Drawing.Font(FontFamily.GenericSansSerif, 0.5f * sq, FontStyle.Bold);
             fontBarrierNumber = new System.Drawing.Font(FontFamily.GenericSansSerif, 0.5f * sq, FontStyle.Bold);
             fontScore = new System.Drawing.Font(FontFamily.GenericSansSerif, 0.25f * sq, FontStyle.Bold);

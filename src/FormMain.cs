@@ -324,7 +324,7 @@ namespace Mayhem {
             cr.Lives = Creature.MaxLives;
           }
 
-          if (cr.PlayerNumber != 0 & cr.Status == "out" & cr.Lives > 0) {  //transport onto left edge
+          if (cr.PlayerNumber > 0 & cr.Status == "out" & cr.Lives > 0) {  //transport onto left edge
             // The entry column is the first whole column inside the left edge, e.g. XOffset 10.6
             // gives column 11. If the random row is occupied, the player stays out and tries again
             // next grid step.
@@ -1421,6 +1421,7 @@ namespace Mayhem {
         // The text is magenta while crystals fall short of the barrier number, and cyan once there
         // are enough to pass.
         if (crystalsCollected < DisplayParameters.BarrierNumber) {
+          bcp.Dispose();
           bcp = new SolidBrush(Color.Magenta);
         }
         gfx.DrawString("Crystals: " + crystalsCollected.ToString(), DisplayParameters.FontBarrierNumber, bcp, xpos, ynum);

@@ -96,7 +96,7 @@ public class RulesTests {
     Assert.Empty(shooter.Fire(1, 0));
     shooter.CarriedThing = new Thing("medkit", 0, 0);
     shooter.Fire(1, 0);
-    Assert.Single(shooter.Fire(1, 0));
+    Assert.Empty(shooter.Fire(1, 0));
 
     List<Projectile> spread = Fire("blunderbuss", 1, 0);
     Assert.Equal(6, spread.Count);
