@@ -743,11 +743,11 @@ namespace Mayhem {
         if (DisplayParameters.XOffset < DisplayParameters.BarrierX()) {
           // Counts creatures with PlayerNumber -1. Good allies spawn only while the left edge is
           // behind the barrier, at most one per grid step, and none if the chosen square is taken.
-          Predicate<Creature> notGood = delegate(Creature c) {
+          Predicate<Creature> isGood = delegate(Creature c) {
             return c.PlayerNumber == -1;
           };
 
-          int numGood = creaturesList.FindAll(notGood).Count;
+          int numGood = creaturesList.FindAll(isGood).Count;
           if (numGood < goodGuys) {
             int shape = random.Next(Creature.MaxShapeNumber + 1);
             Color col = Color.FromArgb(0, 255, 0);
@@ -767,11 +767,11 @@ namespace Mayhem {
       //spawn bad guys if possible:
 
         {
-          Predicate<Creature> notBad = delegate(Creature c) {
+          Predicate<Creature> isBad = delegate(Creature c) {
             return c.PlayerNumber == 0;
           };
 
-          int numBad = creaturesList.FindAll(notBad).Count;
+          int numBad = creaturesList.FindAll(isBad).Count;
           if (numBad < badGuys) {
             int shape = random.Next(Creature.MaxShapeNumber + 1);
             Color col = Color.FromArgb(255, 0, 0);
@@ -790,22 +790,22 @@ namespace Mayhem {
 
       //remove CPU creatures at left edge:
       
-        Predicate<Creature> goodLeft = delegate(Creature c) {
+        Predicate<Creature> cpuAtLeft = delegate(Creature c) {
           // This is the only place CPU creatures leave creaturesList, dead ones parked at -100
           // included. Player creatures are never removed, which is how Start can reuse them.
           return c.X < (int)DisplayParameters.XOffset & c.PlayerNumber <= 0;
         };
 
-        creaturesList.RemoveAll(goodLeft);  
+        creaturesList.RemoveAll(cpuAtLeft);  
 
         if (!goodGuysCarryOn) { //end if no 'good' players left
-          Predicate<Creature> noGoodsLeft = delegate(Creature c) {
+          Predicate<Creature> livingPlayer = delegate(Creature c) {
             // Counts players with lives left; players waiting on their respawn countdown have 0
             // lives and do not count.
             return (c.PlayerNumber > 0) & c.Lives > 0;
           };
 
-          int numPlayers = creaturesList.FindAll(noGoodsLeft).Count;
+          int numPlayers = creaturesList.FindAll(livingPlayer).Count;
           if (numPlayers == 0) {
             Result("Bad Guys Win!");
           }
@@ -1433,10 +1433,10 @@ namespace Mayhem {
       }
 
       float xk = 2 * squareSize;
-      float xseparation = 12 * squareSize;
+      float yBars = 12 * squareSize;
       // h is the bar height in squares: the panel height less the 12 squares above it, less one.
       // Too small a panel skips the bars.
-      float h = (pictureBoxInfo.Height - xseparation) / squareSize - 1;
+      float h = (pictureBoxInfo.Height - yBars) / squareSize - 1;
 
       float block = 1.5f;
 
@@ -1461,31 +1461,31 @@ namespace Mayhem {
               using (Brush fb = new SolidBrush(Color.Gray)) {
                 using (Pen p = new Pen(Color.White)) {
 
-                  gfx.FillRectangle(b, xk, xseparation, 2 * block * squareSize, h * squareSize);
+                  gfx.FillRectangle(b, xk, yBars, 2 * block * squareSize, h * squareSize);
                   string s = winKills.ToString();
-                  gfx.DrawString(s, fnt, fb, xk + block * squareSize / 2 - gfx.MeasureString(s, fnt).Width / 2, xseparation);
-                  gfx.DrawString(s, fnt, fb, xk + 1.5f * block * squareSize - gfx.MeasureString(s, fnt).Width / 2, xseparation);
+                  gfx.DrawString(s, fnt, fb, xk + block * squareSize / 2 - gfx.MeasureString(s, fnt).Width / 2, yBars);
+                  gfx.DrawString(s, fnt, fb, xk + 1.5f * block * squareSize - gfx.MeasureString(s, fnt).Width / 2, yBars);
 
                   // Bars scale with kills and grow up from the bottom: h 10, winKills 12, badKills
                   // 3 gives 2.5 squares.
                   float hr = h * ((float)badKills / winKills) * squareSize;
 
-                  gfx.FillRectangle(bb, xk, xseparation + h * (1 - (float)badKills / winKills) * squareSize, block * squareSize, hr);
+                  gfx.FillRectangle(bb, xk, yBars + h * (1 - (float)badKills / winKills) * squareSize, block * squareSize, hr);
 
                   // The number is drawn only when the bar is taller than a line of text.
                   if (hr > gfx.MeasureString("O", fnt).Height) {
-                    gfx.DrawString(badKills.ToString(), fnt, b, xk + block * squareSize / 2 - gfx.MeasureString(badKills.ToString(), fnt).Width / 2, xseparation + h * (1 - (float)badKills / winKills) * squareSize);
+                    gfx.DrawString(badKills.ToString(), fnt, b, xk + block * squareSize / 2 - gfx.MeasureString(badKills.ToString(), fnt).Width / 2, yBars + h * (1 - (float)badKills / winKills) * squareSize);
                   }
 
                   float hg = h * ((float)goodKills / winKills) * squareSize;
 
-                  gfx.FillRectangle(gb, xk + block * squareSize, xseparation + h * (1 - (float)goodKills / winKills) * squareSize, block * squareSize, hg);
+                  gfx.FillRectangle(gb, xk + block * squareSize, yBars + h * (1 - (float)goodKills / winKills) * squareSize, block * squareSize, hg);
 
                   if (hg > gfx.MeasureString("O", fnt).Height) {
-                    gfx.DrawString(goodKills.ToString(), fnt, b, xk + 1.5f * block * squareSize - gfx.MeasureString(goodKills.ToString(), fnt).Width / 2, xseparation + h * (1 - (float)goodKills / winKills) * squareSize);
+                    gfx.DrawString(goodKills.ToString(), fnt, b, xk + 1.5f * block * squareSize - gfx.MeasureString(goodKills.ToString(), fnt).Width / 2, yBars + h * (1 - (float)goodKills / winKills) * squareSize);
                   }
 
-                  gfx.DrawRectangle(p, xk, xseparation, 2 * block * squareSize, h * squareSize);
+                  gfx.DrawRectangle(p, xk, yBars, 2 * block * squareSize, h * squareSize);
                 }
               }
             }
@@ -1678,7 +1678,7 @@ namespace Mayhem {
       if (goodGuy.CarriedThing != null & random.Next(3) < goodGuy.Lives) {  //fire if carrying a Thing and as good a chance as fighting
         if (goodGuy.CarriedThing.CanFire() & goodGuy.CarriedThing.ReadyToFire()) {
 
-          Predicate<Creature> firePredicateBad = delegate(Creature cr) {
+          Predicate<Creature> firePredicateAttack = delegate(Creature cr) {
             return cr.PlayerNumber == 0 & cr.Lives > 0 & cr.InvisibleCountdown == 0 & LineOfSight(goodGuy.X, goodGuy.Y, cr.X, cr.Y);
           };
 
@@ -1686,7 +1686,7 @@ namespace Mayhem {
             return cr.PlayerNumber != 0 & cr.Lives < Creature.MaxLives & cr.InvisibleCountdown == 0 & LineOfSight(goodGuy.X, goodGuy.Y, cr.X, cr.Y);
           };
 
-          Predicate<Creature> firePredicate = firePredicateBad;
+          Predicate<Creature> firePredicate = firePredicateAttack;
 
           if (goodGuy.CarriedThing.Type == "medkit") {
             firePredicate = firePredicateHeal;
@@ -1745,7 +1745,7 @@ namespace Mayhem {
       if (badGuy.CarriedThing != null & random.Next(3) < badGuy.Lives) {
         if (badGuy.CarriedThing.CanFire() & badGuy.CarriedThing.ReadyToFire()) {
 
-          Predicate<Creature> firePredicateBad = delegate(Creature cr) {
+          Predicate<Creature> firePredicateAttack = delegate(Creature cr) {
             return cr.PlayerNumber != 0 & cr.Lives > 0 & cr.InvisibleCountdown == 0 & LineOfSight(badGuy.X, badGuy.Y, cr.X, cr.Y);
           };
 
@@ -1753,7 +1753,7 @@ namespace Mayhem {
             return cr.PlayerNumber == 0 & cr.Lives < Creature.MaxLives & cr.InvisibleCountdown == 0 & LineOfSight(badGuy.X, badGuy.Y, cr.X, cr.Y);
           };
 
-          Predicate<Creature> firePredicate = firePredicateBad;
+          Predicate<Creature> firePredicate = firePredicateAttack;
 
           if (badGuy.CarriedThing.Type == "medkit") {
             firePredicate = firePredicateHeal;
@@ -1894,7 +1894,7 @@ namespace Mayhem {
       // calls.
       if (cr.CarriedThing != null && cr.CarriedThing.CanFire() & cr.CarriedThing.ReadyToFire()) {
 
-        Predicate<Creature> firePredicateBad = delegate(Creature bad) {
+        Predicate<Creature> firePredicateAttack = delegate(Creature bad) {
           // Enemy targets must also pass SensibleTarget. Heal targets need only be hurt, visible
           // and in line of sight.
           return bad.PlayerNumber == 0 & bad.InvisibleCountdown == 0 & LineOfSight(cr.X, cr.Y, bad.X, bad.Y) & SensibleTarget(cr, bad);
@@ -1904,7 +1904,7 @@ namespace Mayhem {
           return good.PlayerNumber != 0 & good.Lives < Creature.MaxLives & good.InvisibleCountdown == 0 & LineOfSight(cr.X, cr.Y, good.X, good.Y);
         };
 
-        Predicate<Creature> firePredicate = firePredicateBad;
+        Predicate<Creature> firePredicate = firePredicateAttack;
 
         if (cr.CarriedThing.Type == "medkit") {
           firePredicate = firePredicateHeal;
@@ -2143,11 +2143,11 @@ namespace Mayhem {
 
       //check winners:
 
-      Predicate<Creature> pBadWinners = delegate(Creature cr) {
+      Predicate<Creature> pWinners = delegate(Creature cr) {
         return cr.PlayerNumber != 0;
       };
 
-      Predicate<Creature> pBadLosers = delegate(Creature cr) {
+      Predicate<Creature> pLosers = delegate(Creature cr) {
         return cr.PlayerNumber == 0;
       };
 
@@ -2157,11 +2157,11 @@ namespace Mayhem {
       // players and allies lose.
       if (resultString.Contains("Bad")) {
 
-        pBadWinners = delegate(Creature cr) {
+        pWinners = delegate(Creature cr) {
           return cr.PlayerNumber == 0;
         };
 
-        pBadLosers = delegate(Creature cr) {
+        pLosers = delegate(Creature cr) {
           return cr.PlayerNumber != 0;
         };
 
@@ -2169,8 +2169,8 @@ namespace Mayhem {
 
       }
 
-      List<Creature> lBadWinners = creaturesList.FindAll(pBadWinners);
-      List<Creature> lBadLosers = creaturesList.FindAll(pBadLosers);
+      List<Creature> winners = creaturesList.FindAll(pWinners);
+      List<Creature> losers = creaturesList.FindAll(pLosers);
 
       Font f = DisplayParameters.FontBarrierNumber;
 
@@ -2182,8 +2182,8 @@ namespace Mayhem {
 
       // The banner is made at least wide enough for the row of winners plus one square on each
       // side.
-      if (bannerWidth < squareSize * (lBadWinners.Count + 2)) {
-        bannerWidth = squareSize * (lBadWinners.Count + 2);
+      if (bannerWidth < squareSize * (winners.Count + 2)) {
+        bannerWidth = squareSize * (winners.Count + 2);
       }
 
       using (Brush b = new SolidBrush(bannerColour)) {
@@ -2203,19 +2203,19 @@ namespace Mayhem {
 
   //display creatures:
 
-      float xBad = 2;
-      float yBad = 3;  //square units (not pixels)
+      float xCreature = 2;
+      float yCreature = 3;  //square units (not pixels)
 
-      foreach (Creature cr in lBadWinners) {
+      foreach (Creature cr in winners) {
 
         if (!numberMode) {
           // This overwrites the creature's Lives value so it is drawn large.
           cr.Lives = 7;  //big
         }
 
-        cr.Draw(gfx, xBad, yBad, 0, numberMode, true);
+        cr.Draw(gfx, xCreature, yCreature, 0, numberMode, true);
 
-        xBad += 1;
+        xCreature += 1;
       }
 
 
@@ -2224,14 +2224,14 @@ namespace Mayhem {
         gfx.DrawString("(The rest lose)", f, b, 7 * squareSize, 6.5f * squareSize);
       }
 
-      xBad = 7;
-      yBad = 8;
+      xCreature = 7;
+      yCreature = 8;
 
-      foreach (Creature cr in lBadLosers) {
+      foreach (Creature cr in losers) {
 
-        cr.Draw(gfx, xBad, yBad, 0, numberMode, true);
+        cr.Draw(gfx, xCreature, yCreature, 0, numberMode, true);
 
-        xBad += 1;
+        xCreature += 1;
       }
 
 

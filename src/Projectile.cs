@@ -84,7 +84,7 @@ namespace Mayhem
         /// Same as the first constructor, except that it stores the carried Thing and a rocket does
         /// 3 damage instead of 4.
         /// </summary>
-        public Projectile(string type1, float x1, float y1, float u1, float v1, Thing bomb1)
+        public Projectile(string type1, float x1, float y1, float u1, float v1, Thing thing1)
         {
             type = type1;
             x = x1;
@@ -101,7 +101,7 @@ namespace Mayhem
             }
             fading = false;
             fadeCountdown = 0;
-            carriedThing = bomb1;
+            carriedThing = thing1;
             sourceCreature = null;
             
         }
@@ -223,8 +223,8 @@ namespace Mayhem
 
                     // This is the unit vector perpendicular to the beam, used to push points
                     // sideways.
-                    float x1 = diffY / diffLength;
-                    float y1 = -diffX / diffLength;
+                    float xNormal = diffY / diffLength;
+                    float yNormal = -diffX / diffLength;
 
                     float deviationMax = squareSize / 4.0f;
 
@@ -241,7 +241,7 @@ namespace Mayhem
                             // The sideways offset lies in [-squareSize/4, squareSize/4). Both
                             // endpoints are jittered as well.
                             float deviation = deviationMax * (float)(2 * random.NextDouble() - 1);
-                            points[i] = new PointF(xStart + diffX * i / (numPoints - 1) + deviation * x1, yStart + diffY * i / (numPoints - 1) + deviation * y1);
+                            points[i] = new PointF(xStart + diffX * i / (numPoints - 1) + deviation * xNormal, yStart + diffY * i / (numPoints - 1) + deviation * yNormal);
                         }
                         g.DrawLines(whitePen, points);
                     }

@@ -146,13 +146,13 @@ namespace Mayhem
                 float r = square / 5;
 
                 // Quarter disc showing fuse countdown
-                using (Pen pen = new Pen(Color.Red))
+                using (Pen sparkCorePen = new Pen(Color.Red))
                 {
-                    using (Pen pen2 = new Pen(Color.LightGray))
+                    using (Pen outlinePen = new Pen(Color.LightGray))
                     {
-                        using (Pen pen3 = new Pen(Color.White))
+                        using (Pen fusePen = new Pen(Color.White))
                         {
-                            using (Pen pen4 = new Pen(Color.White, DisplayParameters.RingThickness))
+                            using (Pen sparkPen = new Pen(Color.White, DisplayParameters.RingThickness))
                             {
                                 using (Brush brush = new SolidBrush(Color.Black))
                                 {
@@ -168,11 +168,11 @@ namespace Mayhem
                                     // The arc's bounding box sits up and to the left of the bomb
                                     // body. The fuse arc therefore ends at the top of the body,
                                     // where the spark is drawn.
-                                    g.DrawArc(pen3, x + square / 2 - 2 * r, y + square / 2 - 2 * r,
+                                    g.DrawArc(fusePen, x + square / 2 - 2 * r, y + square / 2 - 2 * r,
                                         2 * r, 2 * r, -angle1, angle1);
 
                                     g.FillEllipse(brush, x + square / 2 - r, y + square / 2 - r, 2 * r, 2 * r);
-                                    g.DrawEllipse(pen2, x + square / 2 - r, y + square / 2 - r, 2 * r, 2 * r);
+                                    g.DrawEllipse(outlinePen, x + square / 2 - r, y + square / 2 - r, 2 * r, 2 * r);
 
                                     if (fuseCountdown > 0)
                                     {
@@ -184,11 +184,11 @@ namespace Mayhem
                                         // frame.
                                         float x2 = (x + square / 2) + r * (spx - 1) + (2 * random.Next(100) / 100F - 1) * r;
                                         float y2 = (y + square / 2) + (-1 - spy) * r + (2 * random.Next(100) / 100F - 1) * r;
-                                        g.DrawLine(pen4, x2, y2, x2 + DisplayParameters.RingThickness, y2);
+                                        g.DrawLine(sparkPen, x2, y2, x2 + DisplayParameters.RingThickness, y2);
                                         // hot core of it
                                         x2 = (x + square / 2) + r * (spx - 1);
                                         y2 = (y + square / 2) + (-1 - spy) * r;
-                                        g.DrawLine(pen, x2, y2, x2 + DisplayParameters.RingThickness, y2);
+                                        g.DrawLine(sparkCorePen, x2, y2, x2 + DisplayParameters.RingThickness, y2);
                                     }
                                 }
                             }
