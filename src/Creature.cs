@@ -189,7 +189,7 @@ namespace Mayhem {
                                 float r1 = sq * 0.12f; // White
                                 float r2 = sq * 0.10f; // Cyan
                                 float r3 = sq * 0.07f; // Black
-                                float dd = r1 * 1f;
+                                float dd = r1;
                                 float xx = x + sq / 2f;
                                 // For player 0 the eye pair is shifted left by one eye spacing, so
                                 // both eyes sit left of centre.
@@ -220,7 +220,7 @@ namespace Mayhem {
                             } else {
                                 // X eyes
                                 float d1 = sq * 0.10f;
-                                float dd = sq * 0.12f * 1f;
+                                float dd = sq * 0.12f;
                                 float xx = x + sq / 2f;
                                 if (playerNumber == 0) {
                                     xx = x + sq / 2f - 2f * dd;
@@ -371,7 +371,7 @@ namespace Mayhem {
                         using (Brush b = new SolidBrush(colour)) {
                             // Pie sweeps clockwise from the top and grows as the countdown falls;
                             // e.g. 20 of 25 left gives 72 degrees.
-                            float angle = 360f * (1f - (float)respawnCountdown / (float)maxRespawnCountdown);
+                            float angle = 360f * (1f - (float)respawnCountdown / maxRespawnCountdown);
                             g.FillPie(b, x, y, sq, sq, 270f, angle);
                             g.DrawString("Respawn", f, b, x + sq, y);
                             g.DrawEllipse(p, x, y, sq, sq);
@@ -455,7 +455,7 @@ namespace Mayhem {
                     // Five extra zaps are aimed at the main direction plus a small offset rotated
                     // through five evenly spaced angles, giving a spread around the shot.
                     for (int i = 0, n = 5; i < n; i++) {
-                        float theta = 6.2831855f * i / n;
+                        float theta = 2 * (float)Math.PI * i / n;
                         float sinTheta = (float)(Math.Sin(theta));
                         float cosTheta = (float)(Math.Cos(theta));
                         float r2 = 0.15f;

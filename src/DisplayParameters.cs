@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -170,9 +169,9 @@ namespace Mayhem
             fontScore?.Dispose();
             fontTinyLives?.Dispose();
             fontCreatureNumber?.Dispose();
-            fontPlayerNumber = new System.Drawing.Font(FontFamily.GenericSansSerif, 0.5f * sq, FontStyle.Bold);
-            fontBarrierNumber = new System.Drawing.Font(FontFamily.GenericSansSerif, 0.5f * sq, FontStyle.Bold);
-            fontScore = new System.Drawing.Font(FontFamily.GenericSansSerif, 0.25f * sq, FontStyle.Bold);
+            fontPlayerNumber = new Font(FontFamily.GenericSansSerif, 0.5f * sq, FontStyle.Bold);
+            fontBarrierNumber = new Font(FontFamily.GenericSansSerif, 0.5f * sq, FontStyle.Bold);
+            fontScore = new Font(FontFamily.GenericSansSerif, 0.25f * sq, FontStyle.Bold);
             fontTinyLives = new Font(FontFamily.GenericSansSerif, 0.09f * sq, FontStyle.Bold);
             // A full square's worth of points, so with sq = 40 the creature number is a 40-point
             // font, roughly as tall as the square or taller at common DPI settings.
@@ -233,16 +232,14 @@ namespace Mayhem
                     float[] x1 = { -4, -1, 3, 6, 6, 3, -1, -4 }; //hilt
                     float[] y1 = { 2, 3, 3, 2, 0, -1, -1, 0 };
 
-                    // Count<float>() is the LINQ extension and walks the array; Length would give
-                    // the same value without the enumeration.
-                    for (int i = 0; i < x1.Count<float>(); i++)
+                    for (int i = 0; i < x1.Length; i++)
                     {
                         // The blaster alone shifts x by +2 units before scaling to recentre its
                         // outline. With squareSize = 40, x = -4 becomes (-4 + 2) * 40 / 20 = -4
                         // pixels.
                         x1[i] = (x1[i] + 2) * squareSize / 20;
                     }
-                    for (int i = 0; i < y1.Count<float>(); i++)
+                    for (int i = 0; i < y1.Length; i++)
                     {
                         // Y is negated because the grid is written with y pointing up while screen
                         // coordinates grow downward; y = 3 at squareSize 40 becomes -6 pixels.
@@ -254,11 +251,11 @@ namespace Mayhem
                     float[] x2 = { -4, -1, -2, -5 }; //trigger
                     float[] y2 = { 0, -1, -4, -3 };
 
-                    for (int i = 0; i < x2.Count<float>(); i++)
+                    for (int i = 0; i < x2.Length; i++)
                     {
                         x2[i] = (x2[i] + 2) * squareSize / 20;
                     }
-                    for (int i = 0; i < y2.Count<float>(); i++)
+                    for (int i = 0; i < y2.Length; i++)
                     {
                         y2[i] = (-y2[i]) * squareSize / 20;
                     }
@@ -271,11 +268,11 @@ namespace Mayhem
                     float[] x1 = { 10, 8, 3, -4, -3, 2, 3, 8, 10 }; //hilt
                     float[] y1 = { 4, 3, 2, 2, 1, 1, 0, -1, -2 };
 
-                    for (int i = 0; i < x1.Count<float>(); i++)
+                    for (int i = 0; i < x1.Length; i++)
                     {
                         x1[i] = (x1[i]) * squareSize / 20;
                     }
-                    for (int i = 0; i < y1.Count<float>(); i++)
+                    for (int i = 0; i < y1.Length; i++)
                     {
                         y1[i] = (-y1[i]) * squareSize / 20;
                     }
@@ -285,11 +282,11 @@ namespace Mayhem
                     float[] x2 = { 3, 2, -3, -4, -8, -7, -1 }; //trigger
                     float[] y2 = { 0, 1, 1, 2, 1, -3, 0 };
 
-                    for (int i = 0; i < x2.Count<float>(); i++)
+                    for (int i = 0; i < x2.Length; i++)
                     {
                         x2[i] = x2[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y2.Count<float>(); i++)
+                    for (int i = 0; i < y2.Length; i++)
                     {
                         y2[i] = (-y2[i]) * squareSize / 20;
                     }
@@ -302,11 +299,11 @@ namespace Mayhem
                     float[] x1 = { 10, 7, 7 }; //hilt
                     float[] y1 = { 1, 4, -2 };
 
-                    for (int i = 0; i < x1.Count<float>(); i++)
+                    for (int i = 0; i < x1.Length; i++)
                     {
                         x1[i] = (x1[i]) * squareSize / 20;
                     }
-                    for (int i = 0; i < y1.Count<float>(); i++)
+                    for (int i = 0; i < y1.Length; i++)
                     {
                         y1[i] = (-y1[i]) * squareSize / 20;
                     }
@@ -316,11 +313,11 @@ namespace Mayhem
                     float[] x2 = { 7, 4, 4, 7 }; //trigger
                     float[] y2 = { 4, 4, -2, -2 };
 
-                    for (int i = 0; i < x2.Count<float>(); i++)
+                    for (int i = 0; i < x2.Length; i++)
                     {
                         x2[i] = x2[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y2.Count<float>(); i++)
+                    for (int i = 0; i < y2.Length; i++)
                     {
                         y2[i] = (-y2[i]) * squareSize / 20;
                     }
@@ -329,11 +326,11 @@ namespace Mayhem
                     float[] x3 = { 4, 2, 2, 4 }; //tube
                     float[] y3 = { 4, 2, 0, -2 };
 
-                    for (int i = 0; i < x3.Count<float>(); i++)
+                    for (int i = 0; i < x3.Length; i++)
                     {
                         x3[i] = x3[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y3.Count<float>(); i++)
+                    for (int i = 0; i < y3.Length; i++)
                     {
                         y3[i] = (-y3[i]) * squareSize / 20;
                     }
@@ -342,11 +339,11 @@ namespace Mayhem
                     float[] x4 = { 2, -9, -9, 2 }; //barrel
                     float[] y4 = { 2, 2, 0, 0 };
 
-                    for (int i = 0; i < x4.Count<float>(); i++)
+                    for (int i = 0; i < x4.Length; i++)
                     {
                         x4[i] = x4[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y4.Count<float>(); i++)
+                    for (int i = 0; i < y4.Length; i++)
                     {
                         y4[i] = (-y4[i]) * squareSize / 20;
                     }
@@ -355,11 +352,11 @@ namespace Mayhem
                     float[] x5 = { -5, -7, -7, -5 }; //sight
                     float[] y5 = { 0, 0, -3, -3 };
 
-                    for (int i = 0; i < x5.Count<float>(); i++)
+                    for (int i = 0; i < x5.Length; i++)
                     {
                         x5[i] = x5[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y5.Count<float>(); i++)
+                    for (int i = 0; i < y5.Length; i++)
                     {
                         y5[i] = (-y5[i]) * squareSize / 20;
                     }
@@ -370,11 +367,11 @@ namespace Mayhem
                     float[] x6 = { 2, 0, 0, 2 };
                     float[] y6 = { 0, 0, -3, -3 };
 
-                    for (int i = 0; i < x6.Count<float>(); i++)
+                    for (int i = 0; i < x6.Length; i++)
                     {
                         x6[i] = x6[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y6.Count<float>(); i++)
+                    for (int i = 0; i < y6.Length; i++)
                     {
                         y6[i] = (-y6[i]) * squareSize / 20;
                     }
@@ -385,11 +382,11 @@ namespace Mayhem
                     float[] x1 = { 10, 7, 7, 10 }; //hilt
                     float[] y1 = { 2, 3, -1, 0 };
 
-                    for (int i = 0; i < x1.Count<float>(); i++)
+                    for (int i = 0; i < x1.Length; i++)
                     {
                         x1[i] = (x1[i]) * squareSize / 20;
                     }
-                    for (int i = 0; i < y1.Count<float>(); i++)
+                    for (int i = 0; i < y1.Length; i++)
                     {
                         y1[i] = (-y1[i]) * squareSize / 20;
                     }
@@ -399,11 +396,11 @@ namespace Mayhem
                     float[] x2 = { 7, 4, 4, 7 }; //trigger
                     float[] y2 = { 3, 2, 0, -1 };
 
-                    for (int i = 0; i < x2.Count<float>(); i++)
+                    for (int i = 0; i < x2.Length; i++)
                     {
                         x2[i] = x2[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y2.Count<float>(); i++)
+                    for (int i = 0; i < y2.Length; i++)
                     {
                         y2[i] = (-y2[i]) * squareSize / 20;
                     }
@@ -412,11 +409,11 @@ namespace Mayhem
                     float[] x3 = { 4, -6, -6, 4 }; //tube
                     float[] y3 = { 2, 2, 0, 0 };
 
-                    for (int i = 0; i < x3.Count<float>(); i++)
+                    for (int i = 0; i < x3.Length; i++)
                     {
                         x3[i] = x3[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y3.Count<float>(); i++)
+                    for (int i = 0; i < y3.Length; i++)
                     {
                         y3[i] = (-y3[i]) * squareSize / 20;
                     }
@@ -425,11 +422,11 @@ namespace Mayhem
                     float[] x4 = { 3, 1, 1, 3 }; //barrel
                     float[] y4 = { 0, 0, -3, -3 };
 
-                    for (int i = 0; i < x4.Count<float>(); i++)
+                    for (int i = 0; i < x4.Length; i++)
                     {
                         x4[i] = x4[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y4.Count<float>(); i++)
+                    for (int i = 0; i < y4.Length; i++)
                     {
                         y4[i] = (-y4[i]) * squareSize / 20;
                     }
@@ -438,11 +435,11 @@ namespace Mayhem
                     float[] x5 = { -3, -6, -7, -4 }; //sight
                     float[] y5 = { 0, 0, -3, -3 };
 
-                    for (int i = 0; i < x5.Count<float>(); i++)
+                    for (int i = 0; i < x5.Length; i++)
                     {
                         x5[i] = x5[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y5.Count<float>(); i++)
+                    for (int i = 0; i < y5.Length; i++)
                     {
                         y5[i] = (-y5[i]) * squareSize / 20;
                     }
@@ -453,11 +450,11 @@ namespace Mayhem
                     float[] x1 = { 10, 9, 9, 10 }; //muzzle
                     float[] y1 = { 1, 1, 0, 0 };
 
-                    for (int i = 0; i < x1.Count<float>(); i++)
+                    for (int i = 0; i < x1.Length; i++)
                     {
                         x1[i] = (x1[i]) * squareSize / 20;
                     }
-                    for (int i = 0; i < y1.Count<float>(); i++)
+                    for (int i = 0; i < y1.Length; i++)
                     {
                         y1[i] = (-y1[i]) * squareSize / 20;
                     }
@@ -467,11 +464,11 @@ namespace Mayhem
                     float[] x2 = { 9, 2, 2, 9 }; //upper
                     float[] y2 = { 3, 3, 2, 2 };
 
-                    for (int i = 0; i < x2.Count<float>(); i++)
+                    for (int i = 0; i < x2.Length; i++)
                     {
                         x2[i] = x2[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y2.Count<float>(); i++)
+                    for (int i = 0; i < y2.Length; i++)
                     {
                         y2[i] = (-y2[i]) * squareSize / 20;
                     }
@@ -480,11 +477,11 @@ namespace Mayhem
                     float[] x3 = { 9, 2, 2, 9 }; //mid
                     float[] y3 = { 2, 2, 0, 0 };
 
-                    for (int i = 0; i < x3.Count<float>(); i++)
+                    for (int i = 0; i < x3.Length; i++)
                     {
                         x3[i] = x3[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y3.Count<float>(); i++)
+                    for (int i = 0; i < y3.Length; i++)
                     {
                         y3[i] = (-y3[i]) * squareSize / 20;
                     }
@@ -493,11 +490,11 @@ namespace Mayhem
                     float[] x4 = { 9, 2, 2, 9 }; //lower
                     float[] y4 = { 0, 0, -1, -1 };
 
-                    for (int i = 0; i < x4.Count<float>(); i++)
+                    for (int i = 0; i < x4.Length; i++)
                     {
                         x4[i] = x4[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y4.Count<float>(); i++)
+                    for (int i = 0; i < y4.Length; i++)
                     {
                         y4[i] = (-y4[i]) * squareSize / 20;
                     }
@@ -506,11 +503,11 @@ namespace Mayhem
                     float[] x5 = { 2, -3, -3, 2 }; //trigger
                     float[] y5 = { 3, 3, -2, -2 };
 
-                    for (int i = 0; i < x5.Count<float>(); i++)
+                    for (int i = 0; i < x5.Length; i++)
                     {
                         x5[i] = x5[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y5.Count<float>(); i++)
+                    for (int i = 0; i < y5.Length; i++)
                     {
                         y5[i] = (-y5[i]) * squareSize / 20;
                     }
@@ -519,11 +516,11 @@ namespace Mayhem
                     float[] x6 = { -3, -6, -6, -3 }; //pocket
                     float[] y6 = { 2, 2, -1, -1 };
 
-                    for (int i = 0; i < x6.Count<float>(); i++)
+                    for (int i = 0; i < x6.Length; i++)
                     {
                         x6[i] = x6[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y6.Count<float>(); i++)
+                    for (int i = 0; i < y6.Length; i++)
                     {
                         y6[i] = (-y6[i]) * squareSize / 20;
                     }
@@ -532,11 +529,11 @@ namespace Mayhem
                     float[] x7 = { -3, -6, -7, -4, -3 }; //pocket flap
                     float[] y7 = { -1, -1, -4, -5, -2 };
 
-                    for (int i = 0; i < x7.Count<float>(); i++)
+                    for (int i = 0; i < x7.Length; i++)
                     {
                         x7[i] = x7[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y7.Count<float>(); i++)
+                    for (int i = 0; i < y7.Length; i++)
                     {
                         y7[i] = (-y7[i]) * squareSize / 20;
                     }
@@ -549,11 +546,11 @@ namespace Mayhem
                     float[] x1 = { 8, 4, 4 }; //main steel barrel
                     float[] y1 = { 2, 2, 3 };
 
-                    for (int i = 0; i < x1.Count<float>(); i++)
+                    for (int i = 0; i < x1.Length; i++)
                     {
                         x1[i] = (x1[i]) * squareSize / 20;
                     }
-                    for (int i = 0; i < y1.Count<float>(); i++)
+                    for (int i = 0; i < y1.Length; i++)
                     {
                         y1[i] = (-y1[i]) * squareSize / 20;
                     }
@@ -563,11 +560,11 @@ namespace Mayhem
                     float[] x2 = { 8, 4, 4 }; //upper duplicate
                     float[] y2 = { 0, 0, -1 };
 
-                    for (int i = 0; i < x2.Count<float>(); i++)
+                    for (int i = 0; i < x2.Length; i++)
                     {
                         x2[i] = (x2[i]) * squareSize / 20;
                     }
-                    for (int i = 0; i < y2.Count<float>(); i++)
+                    for (int i = 0; i < y2.Length; i++)
                     {
                         y2[i] = (-y2[i]) * squareSize / 20;
                     }
@@ -577,11 +574,11 @@ namespace Mayhem
                     float[] x3 = { 4, 4, -1, -1 }; //main gun oval field
                     float[] y3 = { 4, -2, -2, 4 };
 
-                    for (int i = 0; i < x3.Count<float>(); i++)
+                    for (int i = 0; i < x3.Length; i++)
                     {
                         x3[i] = x3[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y3.Count<float>(); i++)
+                    for (int i = 0; i < y3.Length; i++)
                     {
                         y3[i] = (-y3[i]) * squareSize / 20;
                     }
@@ -590,11 +587,11 @@ namespace Mayhem
                     float[] x4 = { -1, -1, -2, -4 }; //main gun grip
                     float[] y4 = { 3, -1, -1, 3 };
 
-                    for (int i = 0; i < x4.Count<float>(); i++)
+                    for (int i = 0; i < x4.Length; i++)
                     {
                         x4[i] = x4[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y4.Count<float>(); i++)
+                    for (int i = 0; i < y4.Length; i++)
                     {
                         y4[i] = (-y4[i]) * squareSize / 20;
                     }
@@ -603,11 +600,11 @@ namespace Mayhem
                     float[] x5 = { -4, -3, -7, -7 }; //trigger
                     float[] y5 = { 3, 1, 1, 3 };
 
-                    for (int i = 0; i < x5.Count<float>(); i++)
+                    for (int i = 0; i < x5.Length; i++)
                     {
                         x5[i] = x5[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y5.Count<float>(); i++)
+                    for (int i = 0; i < y5.Length; i++)
                     {
                         y5[i] = (-y5[i]) * squareSize / 20;
                     }
@@ -616,11 +613,11 @@ namespace Mayhem
                     float[] x6 = { -3, -4, -7, -6 }; //trigger guard
                     float[] y6 = { 1, -3, -3, 1 };
 
-                    for (int i = 0; i < x6.Count<float>(); i++)
+                    for (int i = 0; i < x6.Length; i++)
                     {
                         x6[i] = x6[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y6.Count<float>(); i++)
+                    for (int i = 0; i < y6.Length; i++)
                     {
                         y6[i] = (-y6[i]) * squareSize / 20;
                     }
@@ -629,11 +626,11 @@ namespace Mayhem
                     float[] x7 = { -2, -3, -4 }; //stock block
                     float[] y7 = { 3, 3, 6 };
 
-                    for (int i = 0; i < x7.Count<float>(); i++)
+                    for (int i = 0; i < x7.Length; i++)
                     {
                         x7[i] = x7[i] * squareSize / 20;
                     }
-                    for (int i = 0; i < y7.Count<float>(); i++)
+                    for (int i = 0; i < y7.Length; i++)
                     {
                         y7[i] = (-y7[i]) * squareSize / 20;
                     }
@@ -647,11 +644,11 @@ namespace Mayhem
                     float[] x1 = { -7, 7, 7, -7 }; //external square
                     float[] y1 = { 7, 7, -7, -7 };
 
-                    for (int i = 0; i < x1.Count<float>(); i++)
+                    for (int i = 0; i < x1.Length; i++)
                     {
                         x1[i] = (x1[i]) * squareSize / 30;
                     }
-                    for (int i = 0; i < y1.Count<float>(); i++)
+                    for (int i = 0; i < y1.Length; i++)
                     {
                         y1[i] = (-y1[i]) * squareSize / 30;
                     }
@@ -663,11 +660,11 @@ namespace Mayhem
                     float[] x2 = { 2, 2, 6, 6, 2, 2, -2, -2, -6, -6, -2, -2 }; //central cross
                     float[] y2 = { 6, 2, 2, -2, -2, -6, -6, -2, -2, 2, 2, 6 };
 
-                    for (int i = 0; i < x2.Count<float>(); i++)
+                    for (int i = 0; i < x2.Length; i++)
                     {
                         x2[i] = x2[i] * squareSize / 30;
                     }
-                    for (int i = 0; i < y2.Count<float>(); i++)
+                    for (int i = 0; i < y2.Length; i++)
                     {
                         y2[i] = (-y2[i]) * squareSize / 30;
                     }

@@ -256,7 +256,7 @@ namespace Mayhem {
       }
       // progress runs from 0 to (moveSteps - 1)/moveSteps, e.g. 0 to 23/24: the fraction of the
       // current grid move shown.
-      progress = (float)timerStep / (float)moveSteps;  //for the Draw methods, so sprites appear to move smoothly
+      progress = (float)timerStep / moveSteps;  //for the Draw methods, so sprites appear to move smoothly
 
       DisplayParameters.XOffset += chunkSize;
 
@@ -1945,7 +1945,7 @@ namespace Mayhem {
       if (difficultyLevel == "very_easy" & cr.PlayerNumber > 0) {
         // On very_easy, damage to players is scaled by a random 0.0–0.9 and rounded. Damage 1 is
         // ignored half the time (factors 0.0–0.4 give 0), and damage 10 becomes 0 to 9.
-        damage = (int)((float)damage * (float)random.Next(10) / 10.0f + 0.5f);
+        damage = (int)(damage * random.Next(10) / 10.0f + 0.5f);
       }
 
       cr.Lives -= damage;

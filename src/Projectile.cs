@@ -9,7 +9,7 @@ namespace Mayhem
         /// Each projectile has its own generator. On .NET Framework a new Random is seeded from the
         /// clock, so instances created within the same tick give the same sequence.
         /// </summary>
-        private System.Random random = new Random();
+        private Random random = new Random();
 
         private float x;
         public float X
@@ -143,19 +143,17 @@ namespace Mayhem
             }
             else if (type == "bomb")
             {
-                float squareSize = DisplayParameters.SquareSize;
                 float xOffset = DisplayParameters.XOffset;
 
                 // Unlike the other branches, this passes grid coordinates to Thing.Draw rather
                 // than pixels.
-                carriedThing.Draw(g, 1.0f * (this.Xnow(progress) - xOffset), 1.0f * (this.Ynow(progress)), false);
+                carriedThing.Draw(g, this.Xnow(progress) - xOffset, this.Ynow(progress), false);
             }
             else if (type == "heart")
             {
-                float squareSize = DisplayParameters.SquareSize;
                 float xOffset = DisplayParameters.XOffset;
 
-                carriedThing.Draw(g, 1.0f * (this.Xnow(progress) - xOffset), 1.0f * (this.Ynow(progress)), false);
+                carriedThing.Draw(g, this.Xnow(progress) - xOffset, this.Ynow(progress), false);
             }
             else if (type == "rocket")
             {
@@ -219,7 +217,7 @@ namespace Mayhem
 
                     float diffX = xEnd - xStart;
                     float diffY = yEnd - yStart;
-                    float diffLength = (float)Math.Sqrt((double)(diffX * diffX + diffY * diffY));
+                    float diffLength = (float)Math.Sqrt(diffX * diffX + diffY * diffY);
 
                     // This is the unit vector perpendicular to the beam, used to push points
                     // sideways.
