@@ -1574,9 +1574,8 @@ namespace Mayhem {
         } else if (th.Type == "invulnerability" && goodGuy.InvulnerableCountdown == 0) {
           val += 2.0f * efficiency;
         } else {  //something else
-          // A Thing counts only if it outweighs what is already carried. Both carry tables give
-          // the same numbers.
-          val += efficiency * Math.Max(BadCarryValue(th) - carryGood, 0);
+          // A Thing counts only if it outweighs what is already carried.
+          val += efficiency * Math.Max(GoodCarryValue(th) - carryGood, 0);
         }
 
       }
