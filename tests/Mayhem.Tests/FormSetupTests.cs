@@ -53,8 +53,11 @@ public class FormSetupTests {
     ProcessStartInfo start = new ProcessStartInfo("mono", "Mayhem.exe") { UseShellExecute = false };
     start.EnvironmentVariables["HOME"] = dir;
     using (Process program = Process.Start(start)) {
-      Process.Start("xdotool", "search --sync --name \"Mayhem v1.2 Setup\" windowfocus key Escape").WaitForExit(30000);
-      Assert.True(program.WaitForExit(30000));
+      // Escape is pressed again until the dialog is shown and takes it.
+      for (int i = 0; i < 30 && !program.WaitForExit(1000); i++) {
+        Process.Start("xdotool", "search --onlyvisible --name \"Mayhem v1.2 Setup\" windowfocus key Escape").WaitForExit(5000);
+      }
+      Assert.True(program.HasExited);
       Assert.Equal(0, program.ExitCode);
     }
     Directory.Delete(dir, true);
