@@ -2,7 +2,6 @@ namespace Mayhem {
   using System;
   using System.Collections.Generic;
   using System.Drawing;
-  using System.Linq;
   using System.Media;
   using System.Windows.Forms;
 
@@ -1309,7 +1308,7 @@ namespace Mayhem {
 
             int amount = 25;
             float bonusFactor = 0.5f;
-            int invProb = (int)((amount + bonusFactor * DisplayParameters.BarrierNumber) / playerCreaturesList.Count());
+            int invProb = (int)((amount + bonusFactor * DisplayParameters.BarrierNumber) / playerCreaturesList.Count);
             if (random.Next(invProb) == 0) {
               thingsList.Add(new Thing("crystal", x, y));
             }
@@ -1637,8 +1636,8 @@ namespace Mayhem {
       // The shooter and target squares are excluded, so only the squares between them must be free
       // of walls and creatures. A null path means no sight; a path of two points or fewer has
       // nothing between and counts as clear.
-      if (p.X.Count() > 2) {
-        for (int k = 1; k < p.X.Count() - 1; k++) {
+      if (p.X.Length > 2) {
+        for (int k = 1; k < p.X.Length - 1; k++) {
           if(!IsClear(p.X[k], p.Y[k])) {
             return false;
           }
@@ -1911,12 +1910,12 @@ namespace Mayhem {
 
         Creature[] targets = creaturesList.FindAll(firePredicate).ToArray();
 
-        if (targets.Count() > 0) {
+        if (targets.Length > 0) {
           // The nearest target is chosen; ties go to the earlier creature in creaturesList.
           float minDistance = 1000.0f;
           int minIndex = -1;
 
-          for (int i = 0; i < targets.Count(); i++) {
+          for (int i = 0; i < targets.Length; i++) {
             float distance = (float)Math.Sqrt(Math.Pow(cr.X - targets[i].X, 2) + Math.Pow(cr.Y - targets[i].Y, 2));
             if (distance < minDistance) {
               minDistance = distance;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 
 namespace Mayhem
 {
@@ -208,8 +207,8 @@ namespace Mayhem
                 }
                 foreach (Shape s in shapes)
                 {
-                    Point[] polyPoints = new Point[s.X.Count()];
-                    for (int i = 0; i < s.X.Count(); i++)
+                    Point[] polyPoints = new Point[s.X.Length];
+                    for (int i = 0; i < s.X.Length; i++)
                     {
                         // Shape coordinates are relative to the square's centre. Negating x
                         // mirrors the shape about that centre.
