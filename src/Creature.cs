@@ -197,25 +197,25 @@ namespace Mayhem {
                                     xx = x + sq / 2f - 2f * dd;
                                 }
                                 float yy = y + dd;
-                                float dd2 = sq * 0.04f;
-                                float dd3 = u;
+                                float pupilShift = sq * 0.04f;
+                                float lookX = u;
                                 if (playerNumber == 0) {
-                                    dd3 = -dd3;
+                                    lookX = -lookX;
                                 }
-                                dd3 = dd3 + 0.3f;
+                                lookX = lookX + 0.3f;
                                 g.FillEllipse(b, xx - r1, yy - r1, 2f * r1, 2f * r1);
                                 // Stunned creatures show plain white eyes with no iris or pupil.
                                 if (stunCountdown == 0) {
                                     g.FillEllipse(b2, xx - r2, yy - r2, 2f * r2, 2f * r2);
                                     // Pupil shifts along the movement direction, mirrored for
                                     // player 0, scaled to 0.04 of a square.
-                                    g.FillEllipse(b3, xx - r3 + (dd2 * dd3), yy - r3 + (dd2 * v), 2f * r3, 2f * r3);
+                                    g.FillEllipse(b3, xx - r3 + (pupilShift * lookX), yy - r3 + (pupilShift * v), 2f * r3, 2f * r3);
                                 }
                                 xx += 2f * dd;
                                 g.FillEllipse(b, xx - r1, yy - r1, 2f * r1, 2f * r1);
                                 if (stunCountdown == 0) {
                                     g.FillEllipse(b2, xx - r2, yy - r2, 2f * r2, 2f * r2);
-                                    g.FillEllipse(b3, xx - r3 + (dd2 * dd3), yy - r3 + (dd2 * v), 2f * r3, 2f * r3);
+                                    g.FillEllipse(b3, xx - r3 + (pupilShift * lookX), yy - r3 + (pupilShift * v), 2f * r3, 2f * r3);
                                 }
                             } else {
                                 // X eyes

@@ -359,8 +359,8 @@ namespace Mayhem {
           if (cr.Status == "in") {
             // The rightmost kept column is the visible column count plus one. Example: XOffset
             // 10.3, 960 px width, 40 px squares gives (int)(10.3 + 24 + 1) = 35.
-            int XRightCreature = (int)(DisplayParameters.XOffset + (pictureBox1.Width / DisplayParameters.SquareSize) + 1);
-            if (cr.X < (int)DisplayParameters.XOffset | cr.X > XRightCreature) {
+            int xRightCreature = (int)(DisplayParameters.XOffset + (pictureBox1.Width / DisplayParameters.SquareSize) + 1);
+            if (cr.X < (int)DisplayParameters.XOffset | cr.X > xRightCreature) {
               cr.Status = "out";
             }
           }
@@ -693,10 +693,10 @@ namespace Mayhem {
 
       //remove projectiles beyond right edge
 
-        int XRight = (int)(DisplayParameters.XOffset + (pictureBox1.Width / DisplayParameters.SquareSize) + 1);
+        int xRight = (int)(DisplayParameters.XOffset + (pictureBox1.Width / DisplayParameters.SquareSize) + 1);
 
         Predicate<Projectile> rightRemove = delegate(Projectile pr) {
-          return pr.X > XRight;
+          return pr.X > xRight;
         };
 
         projectilesList.RemoveAll(rightRemove);
