@@ -375,7 +375,7 @@ namespace Mayhem {
           if (cr.PlayerNumber == 1 & cr.Status == "in" & cr.StunCountdown == 0) {
 
           //fire:
-            if ((player1Fire | cr.AutoFire)) {
+            if (player1Fire | cr.AutoFire) {
 
               // Players fire and still move in the same step, whereas CPU creatures stand still
               // after firing unless the difficulty is very_hard.
@@ -2208,7 +2208,7 @@ namespace Mayhem {
 
         if (!numberMode) {
           // This overwrites the creature's Lives value so it is drawn large.
-          cr.Lives = 7;  //big
+          cr.Lives = Creature.MaxLives;  //big
         }
 
         cr.Draw(gfx, xCreature, yCreature, 0, numberMode, true);
