@@ -1499,16 +1499,16 @@ namespace Mayhem {
 
     public void RefreshThing(string type, int maxNumber, int invProb) {
 
-      int num = 0;
+      int count = 0;
       foreach (Thing th in thingsList) {
         if (th.Type == type) {
-          num++;
+          count++;
         }
       }
 
       // At most one Thing is added per call, and only while below maxNumber. An occupied square
       // means nothing is added this time.
-      if (num >= maxNumber) {
+      if (count >= maxNumber) {
         return;
       }
 
