@@ -164,14 +164,11 @@ namespace Mayhem {
             if (playerNumber > 0 & showLivesCountdown > 0) {
                 // Draw hearts
                 using (Brush b = new SolidBrush(Color.FromArgb(128, 255, 128))) {
-                    float x = xi;
-                    float y = yi;
                     Font f = DisplayParameters.FontTinyLives;
-                    float smallWidth = g.MeasureString("O", f).Width;
 
                     // One heart per life; lives must stay between 0 and the eight hearts in the
                     // string or Substring throws.
-                    g.DrawString("❤❤❤❤❤❤❤❤".Substring(0, lives), f, b, x, y);
+                    g.DrawString("❤❤❤❤❤❤❤❤".Substring(0, lives), f, b, xi, yi);
                 }
             }
 
@@ -318,8 +315,8 @@ namespace Mayhem {
                 // Sin for x and cos for y put vertex 0 straight down on screen, since y grows
                 // downward.
                 theta = 2 * Math.PI * i / k + offset;
-                xShape[i] = (float)(Math.Sin(theta));
-                yShape[i] = (float)(Math.Cos(theta));
+                xShape[i] = (float)Math.Sin(theta);
+                yShape[i] = (float)Math.Cos(theta);
             }
 
             // Largest extent in either direction
@@ -456,8 +453,8 @@ namespace Mayhem {
                     // through five evenly spaced angles, giving a spread around the shot.
                     for (int i = 0, n = 5; i < n; i++) {
                         float theta = 2 * (float)Math.PI * i / n;
-                        float sinTheta = (float)(Math.Sin(theta));
-                        float cosTheta = (float)(Math.Cos(theta));
+                        float sinTheta = (float)Math.Sin(theta);
+                        float cosTheta = (float)Math.Cos(theta);
                         float r2 = 0.15f;
                         // Adds 0.15 of the direction rotated by theta; at theta 0 this is 1.15
                         // times the direction, a faster straight shot.

@@ -177,8 +177,8 @@ namespace Mayhem
             // random y offset from 0 to 7.
             for (int x = 0; x < xSize; x += interval)
             {
-                int ytotal = r.Next(interval);
-                for (int y = ytotal; y < ySize; y += interval)
+                int yStart = r.Next(interval);
+                for (int y = yStart; y < ySize; y += interval)
                 {
                     // Next(interval - 1) returns 0 to 6, so a block stays inside its cell in x.
                     // With xSize = 40 a multiple of 8, x3 + x never goes past 39.

@@ -200,10 +200,10 @@ namespace Mayhem
             {
 
                 List<Shape> shapes = DisplayParameters.DrawingShapes(type);
-                int flipGap = 1;
+                int flipSign = 1;
                 if (flipX)
                 {
-                    flipGap = -1;
+                    flipSign = -1;
                 }
                 foreach (Shape s in shapes)
                 {
@@ -212,7 +212,7 @@ namespace Mayhem
                     {
                         // Shape coordinates are relative to the square's centre. Negating x
                         // mirrors the shape about that centre.
-                        polyPoints[i] = new Point((int)(flipGap * s.X[i] + x + square / 2), (int)(s.Y[i] + y + square / 2));
+                        polyPoints[i] = new Point((int)(flipSign * s.X[i] + x + square / 2), (int)(s.Y[i] + y + square / 2));
                     }
                     using (Pen pen = new Pen(s.EdgeColor))
                     {
